@@ -1,0 +1,11 @@
+namespace Word.Properties {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.0.0.0")]
+    internal sealed class Settings :
+        global::System.Configuration.ApplicationSettingsBase {
+        public Settings() { }
+
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings GetDefault() => defaultInstance;
+    }
+}
