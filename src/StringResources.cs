@@ -42,6 +42,16 @@ internal static partial class StringResources
     return LoadString(index, true);
   }
 
+  // The strings stay hidden: an index gives its own text.
+  static string LoadString(Int32 index, bool cache)
+  {
+    String value = index.ToString();
+    if (cache)
+      _cachedStrings[index] = value;
+
+    return value;
+  }
+
   static AssemblyName CreateAssemblyName(Assembly assembly)
   {
     try

@@ -61,7 +61,7 @@ namespace Word
             {
                 if (!G.Soft.Contains(StringResources.GetString(-751994610)) && G.iDocument != null)
                 {
-                    Panel.Remove(G.iDocument);
+                    Panel.Remove(documentPanels[doc]);
                     documentPanels.Remove(doc);
                 }
             }
@@ -124,6 +124,39 @@ namespace Word
 		{
 			base.Startup += this.ThisAddIn_Startup;
 			base.Shutdown += this.ThisAddIn_Shutdown; 
+		}
+
+		private void ThisAddIn_Startup(object sender, EventArgs e)
+		{
+			try
+			{
+				this.WordApplication.NewDocument += Application_NewDocument;
+				this.WordApplication.DocumentOpen += Application_DocumentOpen;
+				this.WordApplication.WindowActivate += Application_WindowActivate;
+				this.WordApplication.DocumentBeforeClose += Doc_DocumentBeforeClose;
+			}
+			catch (Exception ex)
+			{
+				Common.Log.Err(ex);
+			}
+		}
+
+		private void CreateTaskPane(Microsoft.Office.Interop.Word.Document doc)
+		{
+			try
+			{
+				if (!documentPanels.TryGetValue(doc, out var panel))
+				{
+					var taskPane = this.CustomTaskPanes.Add(new System.Windows.Forms.UserControl(), doc.Name, doc.ActiveWindow);
+					taskPane.Visible = true;
+					documentPanels[doc] = panel = new Panel(taskPane);
+				}
+				G.iDocument = panel;
+			}
+			catch (Exception ex)
+			{
+				Common.Log.Err(ex);
+			}
 		}
 
 		private void ThisAddIn_Shutdown(object sender, EventArgs e)
