@@ -154,16 +154,14 @@ namespace Microsoft.Office.Tools
 
     public class CustomTaskPane
     {
-        public CustomTaskPane(UserControl control, string title, Interop.Word.Window window)
+        public CustomTaskPane(UserControl control, string title)
         {
             Control = control;
             Title = title;
-            Window = window;
         }
 
         public UserControl Control { get; }
         public string Title { get; }
-        public Interop.Word.Window Window { get; }
         public bool Visible { get; set; }
     }
 
@@ -171,7 +169,7 @@ namespace Microsoft.Office.Tools
     {
         public CustomTaskPane Add(UserControl control, string title, Interop.Word.Window window)
         {
-            var pane = new CustomTaskPane(control, title, window);
+            var pane = new CustomTaskPane(control, title);
             Add(pane);
             return pane;
         }
