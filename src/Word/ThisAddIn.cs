@@ -268,7 +268,7 @@ namespace Word
 	[ComVisible(true)]
 	public class WordRibbon : IRibbonExtensibility
     {
-        IRibbonUI? ribbon;
+        IRibbonUI ribbon;
         public WordRibbon()
         {
         }
@@ -333,16 +333,13 @@ namespace Word
             {
                 if (string.Compare(resourceName, resourceNames[i], StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    using (StreamReader resourceReader = new StreamReader(asm.GetManifestResourceStream(resourceNames[i])!))
+                    using (StreamReader resourceReader = new StreamReader(asm.GetManifestResourceStream(resourceNames[i])))
                     {
-                        if (resourceReader != null)
-                        {
-                            return resourceReader.ReadToEnd();
-                        }
+                        return resourceReader.ReadToEnd();
                     }
                 }
             }
-            return null!;
+            return null;
         }
         #endregion
     }
