@@ -163,14 +163,13 @@ namespace Word
 		{
 			try
 			{
-				Library.G.Shutdown();
+				G.Shutdown();
 				RemovePanels();
 				Library.Word.HotKeys.ReMove();
 			}
 			catch (Exception ex)
 			{
-                Library.Common.Log.Err(ex);
-				return;
+                Common.Log.Err(ex);
 			}
 		}
         private void RemovePanels()
@@ -260,7 +259,7 @@ namespace Word
 		internal Microsoft.Office.Interop.Word.Application WordApplication;
 		[GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "17.0.0.0")]
 		private object missing = Type.Missing;
-		Dictionary<Microsoft.Office.Interop.Word.Document, Library.IDocument> documentPanels = new();
+		Dictionary<Microsoft.Office.Interop.Word.Document, IDocument> documentPanels = new();
 		internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
 		internal Microsoft.Office.Tools.SmartTagCollection SmartTags;
 	}
@@ -291,7 +290,7 @@ namespace Word
                 }
                 return FontIcon.Image(id, StringResources.GetString(-751994142));
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             { Common.Log.Err(ex, true); }
             return null;
         }
