@@ -55,7 +55,7 @@ namespace Word
 			return base.DataHost.IsCached(this, cacheKey);
 		}
 
-		private void Doc_DocumentBeforeClose(Microsoft.Office.Interop.Word.Document doc, ref bool Cancel)
+		private void Application_DocumentBeforeClose(Microsoft.Office.Interop.Word.Document doc, ref bool Cancel)
         {
             try
             {
@@ -133,7 +133,7 @@ namespace Word
 				this.WordApplication.NewDocument += Application_NewDocument;
 				this.WordApplication.DocumentOpen += Application_DocumentOpen;
 				this.WordApplication.WindowActivate += Application_WindowActivate;
-				this.WordApplication.DocumentBeforeClose += Doc_DocumentBeforeClose;
+				this.WordApplication.DocumentBeforeClose += Application_DocumentBeforeClose;
 			}
 			catch (Exception ex)
 			{
