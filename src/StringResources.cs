@@ -64,9 +64,9 @@ internal static partial class StringResources
     }
   }
 
-  static byte[] CreatePublicKeyToken(AssemblyName mviid)
+  static byte[] CreatePublicKeyToken(AssemblyName assemblyName)
   {
-    var publicKeyToken = mviid.GetPublicKeyToken();
+    var publicKeyToken = assemblyName.GetPublicKeyToken();
 
     if (publicKeyToken != null && publicKeyToken.Length == 0)
       publicKeyToken = null;
@@ -133,7 +133,7 @@ internal static partial class StringResources
     public Int32 ReadInt32()
     {
       InternalRead(4);
-      return (Int32)(_buffer[0] | _buffer[1] << 8 | _buffer[2] << 16 | _buffer[3] << 24);
+      return _buffer[0] | _buffer[1] << 8 | _buffer[2] << 16 | _buffer[3] << 24;
     }
 
     static void ThrowStreamEof()
@@ -143,32 +143,32 @@ internal static partial class StringResources
 
     void InternalRead(int numBytes)
     {
-      int num = 0;
-      int num2 = 0;
+      int total = 0;
+      int read = 0;
       if (numBytes == 1)
       {
-        num2 = stream.ReadByte();
-        if (num2 == -1)
+        read = stream.ReadByte();
+        if (read == -1)
         {
           ThrowStreamEof();
         }
 
-        _buffer[0] = (Byte)num2;
+        _buffer[0] = (Byte)read;
 
         return;
       }
 
       do
       {
-        num2 = stream.Read(_buffer, num, numBytes - num);
-        if (num2 == 0)
+        read = stream.Read(_buffer, total, numBytes - total);
+        if (read == 0)
         {
           ThrowStreamEof();
         }
 
-        num += num2;
+        total += read;
       }
-      while (num < numBytes);
+      while (total < numBytes);
     }
 
     public void Close()
@@ -192,24 +192,24 @@ internal static partial class StringResources
 
       var bytes = new byte[length];
 
-      int num = 0;
+      int total = 0;
       do
       {
-        int num2 = this.stream.Read(bytes, num, length);
-        if (num2 == 0)
+        int read = this.stream.Read(bytes, total, length);
+        if (read == 0)
         {
           break;
         }
 
-        num += num2;
-        length -= num2;
+        total += read;
+        length -= read;
       }
       while (length > 0);
 
-      if (num != bytes.Length)
+      if (total != bytes.Length)
       {
-        byte[] buffer = new Byte[num];
-        Buffer.BlockCopy(bytes, 0, buffer, 0, num);
+        byte[] buffer = new Byte[total];
+        Buffer.BlockCopy(bytes, 0, buffer, 0, total);
         bytes = buffer;
       }
 
